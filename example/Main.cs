@@ -59,6 +59,13 @@ public static class Program
                 manager.ToClippy();
                 shown = GUIUtility.systemCopyBuffer;
                 break;
+            case "Quest":
+                Toggle toggle = manager.parentQuestScroller.transform.Find(words.Length > 1 ? words[1] : "")?.GetComponent<Toggle>();
+                if (toggle != null)
+                {
+                    toggle.isOn = !toggle.isOn;
+                }
+                break;
             default:
                 manager.FilterList(words[0]);
                 break;

@@ -66,4 +66,13 @@ public class TextManagerTests
         Assert.Equal(Materials, GUIUtility.systemCopyBuffer);
     }
 
+    [Fact]
+    public void ADoneQuestIsHiddenUntilClickedAgainOrModulesIsOff()
+    {
+        Assert.Equal("Lavatory\n \t -Bolts - 3\n \t -Hose - x\n", Program.Command(canvas, "Quest Vents"));
+        Assert.Equal("Bolts - 3\nHose - 0\n", Program.Command(canvas, "Grouped"));
+        Assert.Equal(Materials, Program.Command(canvas, "Modules"));
+        Program.Command(canvas, "Modules");
+        Assert.Equal(Materials, Program.Command(canvas, "Quest Vents"));
+    }
 }
