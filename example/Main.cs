@@ -48,11 +48,12 @@ public static class Program
     {
         TextManager manager = canvas.GetComponentInChildren<TextManager>();
         string[] words = line.Split(' ', 2);
+        string rest = words.Length > 1 ? words[1] : "";
         string shown = null;
         switch (words[0])
         {
             case "Search":
-                manager.searchBar.text = words.Length > 1 ? words[1] : "";
+                manager.searchBar.text = rest;
                 manager.FilterList("Search");
                 break;
             case "Copy":
@@ -60,7 +61,7 @@ public static class Program
                 shown = GUIUtility.systemCopyBuffer;
                 break;
             case "Quest":
-                Toggle toggle = manager.parentQuestScroller.transform.Find(words.Length > 1 ? words[1] : "")?.GetComponent<Toggle>();
+                Toggle toggle = manager.parentQuestScroller.transform.Find(rest)?.GetComponent<Toggle>();
                 if (toggle != null)
                 {
                     toggle.isOn = !toggle.isOn;
