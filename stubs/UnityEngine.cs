@@ -197,7 +197,3 @@ namespace UnityEngine.Events
         }
     }
 }
-
-namespace UnityEngine.SocialPlatforms
-{
-}
