@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using System.Linq;
 
 public class TextManager : MonoBehaviour
 {
@@ -239,7 +238,7 @@ public class TextManager : MonoBehaviour
         {
             list += m.mName + " - " + m.mQuantity.ToString() + "\n";
         }
-        right2H = cMat.Count() * Txt.fontSize;
+        right2H = cMat.Count * Txt.fontSize;
         right2.transform.position = new Vector3(right2.transform.position.x, -right2H, 0);
         return list;
     }
