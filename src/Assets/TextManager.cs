@@ -118,7 +118,7 @@ public class TextManager : MonoBehaviour
                 }
                 if (RI.RequiredItems[i].ItemName.ToUpper().Contains(search.ToUpper()) || RI.RequiredItems[i].Quest.ToUpper().Contains(search.ToUpper()))
                 {
-                    temp += ("\n" + " \t " + "-" + "" + RI.RequiredItems[i].ItemName + " - " + RI.RequiredItems[i].ItemQuantity);
+                    temp += ("\n" + " \t " + "-" + RI.RequiredItems[i].ItemName + " - " + RI.RequiredItems[i].ItemQuantity);
                     iRowCount++;
                 }
                 
