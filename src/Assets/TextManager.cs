@@ -133,7 +133,7 @@ public class TextManager : MonoBehaviour
     string TextOutput(ImportExcel RI, TextMeshProUGUI Txt)
     {
         iRowCount = Uniques.Length;
-        string q = "";
+        string list = "";
 
         Debug.Log("this");
 
@@ -151,7 +151,7 @@ public class TextManager : MonoBehaviour
                         Debug.Log("2." + UniqueQuestObjs[e].QuestComplete);
                         if (ItemsForQuest(RI, Uniques[i]).Length !=  Uniques[i].Length)
                         {
-                            q += ItemsForQuest(RI, Uniques[i]) + "\n";
+                            list += ItemsForQuest(RI, Uniques[i]) + "\n";
                         }
 
                     }
@@ -161,13 +161,13 @@ public class TextManager : MonoBehaviour
             {
                 if (ItemsForQuest(RI, Uniques[i]).Length != Uniques[i].Length)
                 {
-                    q += ItemsForQuest(RI, Uniques[i]) + "\n";
+                    list += ItemsForQuest(RI, Uniques[i]) + "\n";
                 }
             }
         }
         right2H = iRowCount * Txt.fontSize;
         right2.transform.position = new Vector3(right2.transform.position.x, -right2H, 0);
-        return q;
+        return list;
     }
 
     string matList(ImportExcel RI, TextMeshProUGUI Txt)
@@ -215,16 +215,16 @@ public class TextManager : MonoBehaviour
                 {
                     if (!RI.RequiredItems[i].ItemName.Contains("Level"))
                     {
-                        int ia = 0;
-                        int.TryParse( RI.RequiredItems[i].ItemQuantity,out ia);
-                        cMat.Add(new cMaterial(RI.RequiredItems[i].ItemName, ia, RI.RequiredItems[i].ItemClass, RI.RequiredItems[i].Quest));
+                        int quantity = 0;
+                        int.TryParse( RI.RequiredItems[i].ItemQuantity,out quantity);
+                        cMat.Add(new cMaterial(RI.RequiredItems[i].ItemName, quantity, RI.RequiredItems[i].ItemClass, RI.RequiredItems[i].Quest));
                     }
 
                 } else
                 {
-                    int d = 0;
-                    int.TryParse( RI.RequiredItems[i].ItemQuantity,out d);
-                    cMat[entryIndex].mQuantity += d;
+                    int quantity = 0;
+                    int.TryParse( RI.RequiredItems[i].ItemQuantity,out quantity);
+                    cMat[entryIndex].mQuantity += quantity;
                 }
              
             }
